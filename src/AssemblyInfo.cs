@@ -18,6 +18,7 @@ using System.Runtime.InteropServices;
 // 표시되지 않습니다. COM에서 이 어셈블리의 형식에 액세스하려면
 // 해당 형식에 ComVisible 특성을 true로 설정하십시오.
 [assembly: ComVisible(false)]
+[assembly: InternalsVisibleTo("SFC1200_HDFT.Tests")]
 
 // 버전 정보는 다음 네 가지 값으로 구성됩니다.
 //

@@ -101,6 +101,15 @@ namespace SFC1200_HDFT
     };
 
     /// <summary>
+    /// One entry of FirmInfo.arrMacBody; nothing reads its contents.
+    /// </summary>
+    [System.Serializable]
+    [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
+    public struct MACBODY
+    {
+    };
+
+    /// <summary>
     /// Both arrays are fixed at 256 entries whatever the counts say. macCount and nFileCount tell
     /// how many entries are in use, so each count must stay in 0 to 256.
     /// </summary>

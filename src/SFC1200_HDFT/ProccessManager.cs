@@ -135,8 +135,8 @@ namespace SFC1200_HDFT
                         else {
                             return true;
                         }
+                        return false;
                     }
-                    return false;
                 }
 
                return true;

@@ -21,6 +21,26 @@ namespace SFC1200_HDFT
         public string NW_Vedio;
         public string NW_Channel;
     }
+    /// <summary>
+    /// One device's parsed values, kept by NetworkInfo under the device's IP.
+    /// </summary>
+    public class DeviceInfo
+    {
+        public string DI_strIP ;
+        public string DI_strSubnet ;
+        public string DI_strGateway ;
+        public string DI_strCastMode;
+        public string DI_strLinkStatus;
+        public string DI_strLinkMode;
+        public string DI_strEdid;
+        public string DI_strLocalVedioOutput;
+        public string DI_strChannel;
+
+        public DeviceInfo(string ip)
+        {
+            DI_strIP = ip;
+        }
+    }
     static class Program
     {
         /// <summary>

@@ -41,7 +41,9 @@ namespace SFC1200_HDFT
         {
            
             //실행중인 프로세스 확인
-            foreach (Process proc in Process.GetProcesses())
+            // The names are read before any question, as Windows' snapshot holds them: mono reads a
+            // name when asked, and throws for a process that ended while a question was open.
+            foreach (Process proc in Process.GetProcesses().Where(p => p.ProcessName.StartsWith("devmanager")).ToList())
             {
                 //프로세스리스트의 이름이 devmanager 인지 확인합니다.
                 if (proc.ProcessName.StartsWith("devmanager"))

@@ -28,7 +28,7 @@ public class StartTests : IDisposable
         foreach (Process proc in Running())
         {
             proc.Kill();
-            proc.WaitForExit();
+            proc.WaitForExit(5000);
         }
         if (m_isPlaced)
             File.Delete(BESIDE_EXE);

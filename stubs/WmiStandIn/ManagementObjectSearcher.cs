@@ -75,7 +75,7 @@ namespace System.Management
                 uint pid;
                 if (!uint.TryParse(Path.GetFileName(dir), out pid))
                     continue;
-                string path = ReadLink(Path.Combine(dir, "exe")), cmdline;
+                string cmdline;
                 try
                 {
                     cmdline = File.ReadAllText(Path.Combine(dir, "cmdline"));
@@ -84,10 +84,10 @@ namespace System.Management
                 {
                     continue;   // ended meanwhile
                 }
-                path = cmdline.Split('\0').Skip(1).FirstOrDefault(a => a.EndsWith(".exe", StringComparison.OrdinalIgnoreCase)) ?? path;
                 ManagementObject row = new ManagementObject();
                 row["ProcessId"] = pid;
-                row["ExecutablePath"] = path;
+                row["ExecutablePath"] = cmdline.Split('\0').Skip(1).FirstOrDefault(a => a.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                    ?? ReadLink(Path.Combine(dir, "exe"));
                 yield return row;
             }
         }

@@ -31,9 +31,9 @@ namespace SFC1200_HDFT
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
     public struct eth_hdr
     {
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
         public byte[] eth_dest;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
         public byte[] eth_source;
         public ushort eth_type;
     };

@@ -43,6 +43,7 @@ namespace SFC1200_HDFT
                                           .Cast<ManagementObject>()
                                           .OrderBy(p => Convert.ToUInt32(p.Properties["Index"].Value))
                                           .ToList();
+            managementObjectSearcher.Dispose();
             //NetSelect
             var netList = new List<StNetInform>();
 

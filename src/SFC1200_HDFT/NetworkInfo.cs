@@ -243,7 +243,6 @@ namespace SFC1200_HDFT
             if (cmd_message_send(cmd, body, ref res_body))
             {
                 this.m_nwInfo.NW_strVersion = res_body;
-                this.m_retryCnt = 0;
                 return true;
             }
 

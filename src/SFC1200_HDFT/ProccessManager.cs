@@ -76,10 +76,8 @@ namespace SFC1200_HDFT
                                     {
                                         if (MessageBox.Show("버전이 다른 ScanManager가 실행중입니다 종료하셔야 합니다.", SHOW_PROCESS_CAPTION, MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
                                         {
-                                            // Kill does not wait for the process to exit, so the
-                                            // new copy may start while the old one is still
-                                            // shutting down.
                                             proc.Kill();    //프로세스종료
+                                            proc.WaitForExit();
                                         }
                                         else
                                         {
@@ -94,6 +92,7 @@ namespace SFC1200_HDFT
                                         if (MessageBox.Show("ScanManager가 실행중입니다 종료하셔야 합니다.", SHOW_PROCESS_CAPTION, MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
                                             proc.Kill();    //프로세스종료
+                                            proc.WaitForExit();
                                         }
                                         else
                                         {
@@ -182,6 +181,7 @@ namespace SFC1200_HDFT
 			// The unnamed default value of the App Paths key holds the full path to the
 			// executable, not a folder.
 			string folder = (string)rkey.GetValue("");
+			rkey.Close();
 
 			string strParamFileInfo = getFileInfoString(folder);
 

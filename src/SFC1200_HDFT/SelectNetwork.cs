@@ -7,10 +7,10 @@ namespace SFC1200_HDFT
     public partial class SelectNetwork : Form
     {
         /// <summary>
-        /// Set only by the StNetInform constructor; OK uses it to map the chosen name back to its
-        /// MAC.
+        /// Empty unless the StNetInform constructor sets it; OK uses it to map the chosen name back
+        /// to its MAC, which so stays empty after the list-of-names constructor.
         /// </summary>
-        List<StNetInform> c_listNet;
+        List<StNetInform> c_listNet = new List<StNetInform>();
 
         /// <summary>
         /// Both stay empty until OK is pressed with an item selected.

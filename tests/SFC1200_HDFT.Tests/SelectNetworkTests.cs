@@ -21,4 +21,18 @@ public class SelectNetworkTests
             Assert.Equal("02:00:00:00:00:02", form.c_strNetMac);
         }
     }
+
+    [Fact]
+    public void OkGivesTheChosenNameWhenOnlyNamesAreListed()
+    {
+        using (SelectNetwork form = new SelectNetwork(new List<string> { "eth0", "eth1" }))
+        {
+            form.Show();
+            ((ListBox)form.Controls["listNetwork"]).SelectedIndex = 1;
+            ((Button)form.Controls["btnOK"]).PerformClick();
+
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.Equal("eth1", form.c_strNetName);
+        }
+    }
 }

@@ -8,7 +8,7 @@ namespace SFC1200_HDFT
     {
         /// <summary>
         /// Empty unless the StNetInform constructor sets it; OK uses it to map the chosen name back
-        /// to its MAC, which so stays empty after the list-of-names constructor.
+        /// to its MAC, so after the list-of-names constructor the MAC stays empty.
         /// </summary>
         List<StNetInform> c_listNet = new List<StNetInform>();
 

@@ -75,10 +75,9 @@ namespace SFC1200_HDFT
         /// check, not whether the device accepted the channel.
         /// </summary>
         public bool testChannel(string ch) {
-            string channel= ch;
             bool isResult = false;
-            if (System.Convert.ToInt32(channel) > -1) {
-                SetChannel(channel);
+            if (System.Convert.ToInt32(ch) > -1) {
+                SetChannel(ch);
                 isResult = true;
             }
 
@@ -100,12 +99,6 @@ namespace SFC1200_HDFT
             string res_body = string.Empty;
 
             if (cmd_message_send(cmd, body, ref res_body)) {
-                string _str = string.Format(
-                    "message is Response and cmd is {0} {1} {2}",
-                    cmd,
-                    (res_body.Length > 0 ? ", server message is" : ""),
-                    (res_body.Length > 0 ? res_body : "")
-                );
                 return true;
             }
             return false;
@@ -344,15 +337,13 @@ namespace SFC1200_HDFT
                 Console.WriteLine(_str);
                 return true;
             }
-            string strsend = string.Format("cmd {0} send failed", cmd);
             return false;
         }
 
         public bool SetChannel(string channel) {
             // Example: channel "5" gives the body "channel-5".
-            string parameter = "channel-" + channel;
             string cmd = CMD_MSG__CMD_SET_CH_INFO;
-            string body = string.Format(parameter);
+            string body = "channel-" + channel;
             string res_body = string.Empty;
 
             if (cmd_message_send(cmd, body, ref res_body)) {
@@ -366,8 +357,6 @@ namespace SFC1200_HDFT
                 Console.WriteLine(_str);
                 return true;
             }
-            res_body = "failed";
-            string strsend = string.Format("cmd {0} send failed", cmd);
             return false;
         }
 
@@ -377,7 +366,7 @@ namespace SFC1200_HDFT
         public bool SetChannel1()
         {
             string cmd = CMD_MSG__CMD_SET_CH_INFO;
-            string body = string.Format("channel-16");
+            string body = "channel-16";
             string res_body = string.Empty;
 
             if (cmd_message_send(cmd, body, ref res_body))
@@ -392,7 +381,6 @@ namespace SFC1200_HDFT
                 Console.WriteLine(_str);
                 return true;
             }
-            string strsend = string.Format("cmd {0} send failed", cmd);
             return false;
         }
 
@@ -405,16 +393,9 @@ namespace SFC1200_HDFT
 
             if (cmd_message_send(cmd, body, ref res_body))
             {
-                string _str = string.Format(
-                    "message is Response and cmd is {0} {1} {2}",
-                    cmd,
-                    ((res_body.Length > 0) ? ", server message is" : ""),
-                    ((res_body.Length > 0) ? res_body : "")
-                );
                 return true;
             }
 
-            string strsend = string.Format("cmd {0} send failed", cmd);
             return false;
         }
 
@@ -426,16 +407,9 @@ namespace SFC1200_HDFT
 
             if (cmd_message_send(cmd, body, ref res_body))
             {
-                string _str = string.Format(
-                    "message is Response and cmd is {0} {1} {2}",
-                    cmd,
-                    ((res_body.Length > 0) ? ", server message is" : ""),
-                    ((res_body.Length > 0) ? res_body : "")
-                );
                 return true;
             }
 
-            string strsend = string.Format("cmd {0} send failed", cmd);
             return false;
         }
 
@@ -455,9 +429,7 @@ namespace SFC1200_HDFT
 
         private string[] SplitData(string str, char token)
         {
-            string[] strsResult = str.Split(token);
-
-            return strsResult;
+            return str.Split(token);
         }
 
         public static string Reverse(string s)
@@ -516,7 +488,6 @@ namespace SFC1200_HDFT
                         // gateway third; only the part after the first ':' is stored.
                         strsResult = SplitData(strBody, ' ');
 
-                        string[] strip = SplitData(strsResult[0], ':');
                         string[] strSub = SplitData(strsResult[1], ':');
                         this.m_dicdeviceInfo[strkey].DI_strSubnet = strSub[1];
                         string[] strGw = SplitData(strsResult[2], ':');
@@ -571,9 +542,7 @@ namespace SFC1200_HDFT
         /// </summary>
         private string build_message(string cmd, string body)
         {
-            string _str = string.Empty;
-
-            _str = " ** " + CMD_MSG__TYPE_REQ + CMD_MSG__DELIMITER + cmd;
+            string _str = CMD_MSG__START_HDR + CMD_MSG__TYPE_REQ + CMD_MSG__DELIMITER + cmd;
 
             if (body != null && body.Length > 0)
             {
@@ -629,8 +598,7 @@ namespace SFC1200_HDFT
             bool res = false;
 
             int port = 9898;
-            string strIP = string.Empty;
-            strIP = m_SelectedIP;//디바이스 IP 입력
+            string strIP = m_SelectedIP;//디바이스 IP 입력
 
             TcpClient sock_client = null;
             NetworkStream strm = null;
@@ -647,10 +615,8 @@ namespace SFC1200_HDFT
                 read = new StreamReader(strm, Encoding.UTF8);    // 응답 읽기
                 write = new StreamWriter(strm, Encoding.UTF8);   // 명령어 보내기
 
-                string req_str = string.Empty;
+                string req_str = build_message(cmd, body);
                 string res_str = string.Empty;
-
-                req_str = build_message(cmd, body);
 
                 write.WriteLine(req_str);
                 write.Flush();

@@ -164,9 +164,7 @@ namespace SFC1200_HDFT
             }
 
             // FileVersion itself may be null when the file carries no version resource.
-            string sReturn = fileInfo.FileVersion;
-
-            return sReturn;
+            return fileInfo.FileVersion;
         }
 
         private Boolean startRegistryPathFile()

@@ -106,8 +106,6 @@ namespace SFC1200_HDFT
             var tempStr = Encoding.UTF8.GetString(decBuf, 0, inSize).TrimEnd('\0');
             var retData = tempStr.Split('|');
 
-            var RawStr = Encoding.Default.GetString(decBuf, 0, inSize).Trim('\0');
-
             // Both unmanaged buffers are freed only on this path.
             Marshal.FreeHGlobal(inBuf);
             Marshal.FreeHGlobal(outBuf);

@@ -65,7 +65,7 @@ namespace SFC1200_HDFT
 
                 if (selectNetwork.ShowDialog() == DialogResult.OK)
                 {
-                    strGetMac = selectNetwork.c_strNetMac.ToString();
+                    strGetMac = selectNetwork.c_strNetMac;
                 }
                 else
                 {
@@ -73,7 +73,7 @@ namespace SFC1200_HDFT
                     MessageBox.Show("프로그램을 종료합니다.", SHOW_CAPTION);
                     // Application.Exit does not stop this method, so it carries on, finds
                     // strGetMac empty and returns "".
-                    System.Windows.Forms.Application.Exit();
+                    Application.Exit();
                 }
             }
             else if (1 == netList.Count)
@@ -81,7 +81,7 @@ namespace SFC1200_HDFT
             else
             {
                 MessageBox.Show("사용가능한 네트워크를 찾을 수 없습니다.", SHOW_CAPTION);
-                System.Windows.Forms.Application.Exit();
+                Application.Exit();
             }
 
             // An empty MAC here means the user cancelled or no adapter was found; the lookup by

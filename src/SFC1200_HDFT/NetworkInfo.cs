@@ -76,7 +76,7 @@ namespace SFC1200_HDFT
         /// </summary>
         public bool testChannel(string ch) {
             bool isResult = false;
-            if (System.Convert.ToInt32(ch) > -1) {
+            if (Convert.ToInt32(ch) > -1) {
                 SetChannel(ch);
                 isResult = true;
             }
@@ -112,11 +112,11 @@ namespace SFC1200_HDFT
         {
             if (SetMultiCast()) {
                 this.m_dicdeviceInfo[this.m_SelectedIP].DI_strCastMode = "Multicast Mode";
-                System.Windows.Forms.MessageBox.Show("Multicast Mode로 변경되었습니다. 적용을 위해 재부팅합니다.");
+                MessageBox.Show("Multicast Mode로 변경되었습니다. 적용을 위해 재부팅합니다.");
                 return true;
             }
             else {
-                System.Windows.Forms.MessageBox.Show("Multicast Mode 변경에 실패하였습니다.");
+                MessageBox.Show("Multicast Mode 변경에 실패하였습니다.");
                 return false;
             }
         }
@@ -125,11 +125,11 @@ namespace SFC1200_HDFT
         {
             if (SetUniCast()) {
                 this.m_dicdeviceInfo[this.m_SelectedIP].DI_strCastMode = "Unicast Mode";
-                System.Windows.Forms.MessageBox.Show("Unicast Mode로 변경되었습니다. 적용을 위해 재부팅합니다.");
+                MessageBox.Show("Unicast Mode로 변경되었습니다. 적용을 위해 재부팅합니다.");
                 return true;
             }
             else {
-                System.Windows.Forms.MessageBox.Show("Unicast Mode 변경에 실패하였습니다.");
+                MessageBox.Show("Unicast Mode 변경에 실패하였습니다.");
                 return false;
             }
         }

@@ -74,7 +74,7 @@ namespace SFC1200_HDFT
                                     // differs between a mismatched and a matching version.
                                     if (this.checkFileVersion(strDebugger) == false)  //이전버전실행중
                                     {
-                                        if (MessageBox.Show("버전이 다른 ScanManager가 실행중입니다 종료하셔야 합니다.", SHOW_PROCESS_CAPTION, MessageBoxButtons.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                                        if (MessageBox.Show("버전이 다른 ScanManager가 실행중입니다 종료하셔야 합니다.", SHOW_PROCESS_CAPTION, MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
                                             proc.Kill();    //프로세스종료
                                             proc.WaitForExit();

@@ -30,7 +30,7 @@ namespace SFC1200_HDFT
 
             for (int i = 0; i < c; i++)
             {
-                listNetwork.Items.Add(listNetName[i].ToString());
+                listNetwork.Items.Add(listNetName[i]);
             }
         }
 
@@ -41,7 +41,7 @@ namespace SFC1200_HDFT
 
             for (int i = 0; i < c; i++)
             {
-                listNetwork.Items.Add(listNetName[i].strNetName.ToString());
+                listNetwork.Items.Add(listNetName[i].strNetName);
             }
             c_listNet = listNetName;
         }

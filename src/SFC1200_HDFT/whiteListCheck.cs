@@ -34,12 +34,12 @@ namespace SFC1200_HDFT
                 for (int i = 0; i < arrLine.Length; i++)
                 {
                     string[] arrData = arrLine[i].Split(':');
-                    if (arrData[0].ToString().ToUpper() == strSource.ToUpper())
+                    if (arrData[0].ToUpper() == strSource.ToUpper())
                     {
                         int len = arrData.Count();
                         for (int j = 1; j < len; j++)
                         {
-                            if (arrData[j].ToString().ToUpper() == strTarget.ToUpper())
+                            if (arrData[j].ToUpper() == strTarget.ToUpper())
                             {
                                 return true;
                             }
@@ -65,7 +65,7 @@ namespace SFC1200_HDFT
                 for (int i = 0; i < arrLine.Length; i++)
                 {
                     string[] arrData = arrLine[i].Split(':');
-                    if (arrData[0].ToString().ToUpper() == strSource.ToUpper())
+                    if (arrData[0].ToUpper() == strSource.ToUpper())
                     {
                         // A record whose source matches must contain a colon, or index 1 does not
                         // exist. Fields after a second colon are not searched.
@@ -74,7 +74,7 @@ namespace SFC1200_HDFT
                         for (int j=0; j < len; j++)
                         {
                             arr1[j] = arr1[j].Trim();
-                            if (arr1[j].ToString().ToUpper() == strTarget.ToUpper())
+                            if (arr1[j].ToUpper() == strTarget.ToUpper())
                             {
                                 return true;
                             }

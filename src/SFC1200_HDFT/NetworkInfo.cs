@@ -683,7 +683,7 @@ namespace SFC1200_HDFT
             for (int i = 1; i < 16; i++)
             {
 
-                string[] sBuhunEDID = SplitData(sResult[i], ' ');
+                string[] sRowEDID = SplitData(sResult[i], ' ');
 
                 for (int j = 0; j < 18; j++)
                 {
@@ -694,13 +694,13 @@ namespace SFC1200_HDFT
                         if (j == 0) { j++; }
                         // Empty tokens from repeated spaces are skipped; each kept value is padded
                         // to width 3.
-                        if (sBuhunEDID[j] != null && sBuhunEDID[j] != "")
-                            strReturn = strReturn + string.Format("{0,-3}", sBuhunEDID[j]);
+                        if (sRowEDID[j] != null && sRowEDID[j] != "")
+                            strReturn = strReturn + string.Format("{0,-3}", sRowEDID[j]);
                     }
                     else {
                         if (j == 0) { j++; }
-                        if (sBuhunEDID[j] != null && sBuhunEDID[j] != "")
-                            strReturn = strReturn + string.Format("{0,-3}", sBuhunEDID[j]);
+                        if (sRowEDID[j] != null && sRowEDID[j] != "")
+                            strReturn = strReturn + string.Format("{0,-3}", sRowEDID[j]);
                     }
 
                 }
@@ -719,17 +719,17 @@ namespace SFC1200_HDFT
             int a = 0;
             for (int i = 0; i < 15; i++)
             {
-                string[] sBuhunEDID = SplitData(sResult[i], ' ');
+                string[] sRowEDID = SplitData(sResult[i], ' ');
                 for (int j = 0; j < 16; j++)
                 {
-                    if (sBuhunEDID[j] != null)
+                    if (sRowEDID[j] != null)
                     {
                         // Puts a "|" column before the 5th, 9th and 13th values of a row.
                         if (a % 4 == 0 && a != 0)
                         {
                             str = str + string.Format("{0,-3}", "|");
                         }
-                        str = str + string.Format("{0,-3}", sBuhunEDID[j]);
+                        str = str + string.Format("{0,-3}", sRowEDID[j]);
                         a++;
 
                     }

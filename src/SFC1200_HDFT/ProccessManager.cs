@@ -62,17 +62,17 @@ namespace SFC1200_HDFT
                             if (mo != null)  //ScanManager 가 실행중일때
                             {
                                 //프로세스가 실행되어있는 폴더를 얻는다.
-                                string folder = (string)mo["ExecutablePath"];
+                                string exe_path = (string)mo["ExecutablePath"];
 
                                 //프로세스의 파일정보를 구합니다. 버전정보가 없는 경우도 있으므로 체크하구 있으면 처리합니다.
-                                string strDebugger = getFileInfoString(folder);
+                                string strFileVersion = getFileInfoString(exe_path);
                                 // A running copy whose path or version cannot be read is left
                                 // running without any prompt.
-                                if (strDebugger != null)
+                                if (strFileVersion != null)
                                 {
                                     // Both branches ask the same question; only the message text
                                     // differs between a mismatched and a matching version.
-                                    if (this.checkFileVersion(strDebugger) == false)  //이전버전실행중
+                                    if (this.checkFileVersion(strFileVersion) == false)  //이전버전실행중
                                     {
                                         if (MessageBox.Show("버전이 다른 ScanManager가 실행중입니다 종료하셔야 합니다.", SHOW_PROCESS_CAPTION, MessageBoxButtons.YesNo) == DialogResult.Yes)
                                         {
@@ -178,22 +178,22 @@ namespace SFC1200_HDFT
 
 			// The unnamed default value of the App Paths key holds the full path to the
 			// executable, not a folder.
-			string folder = (string)rkey.GetValue("");
+			string exe_path = (string)rkey.GetValue("");
 			rkey.Close();
 
-			string strParamFileInfo = getFileInfoString(folder);
+			string strFileVersion = getFileInfoString(exe_path);
 
-			if (strParamFileInfo != null)
+			if (strFileVersion != null)
 			{
 				// A version mismatch here returns false quietly; the caller then reports and tries
 				// the default folder.
-				if (checkFileVersion(strParamFileInfo) == false)  //이전버전.........
+				if (checkFileVersion(strFileVersion) == false)  //이전버전.........
 				{
 					return false;
 				}
 				else   //버전일치
 				{
-					Process.Start(folder, "h");
+					Process.Start(exe_path, "h");
 					return true;
 				}
 			}
@@ -213,11 +213,11 @@ namespace SFC1200_HDFT
 
                 if (fi.Exists)
                 {
-                    string strParamFileInfo = getFileInfoString(exe_path);
+                    string strFileVersion = getFileInfoString(exe_path);
 
-                    if (strParamFileInfo != null)
+                    if (strFileVersion != null)
                     {
-                        if (checkFileVersion(strParamFileInfo) == false)  //이전버전.........
+                        if (checkFileVersion(strFileVersion) == false)  //이전버전.........
                         {
                             // Only this path reports a mismatch; a missing file or unreadable
                             // version returns false without a message.
